@@ -17,6 +17,7 @@ public class Shot : MonoBehaviour {
 		transform.position += transform.forward* Time.deltaTime * speed;
 		if(selfdest < 0){
 			Destroy(gameObject);
+			return;
 		}
 
 		// Ray length 0.5 ahead; after a hit selfdest is -1, so the shot is destroyed next frame.
