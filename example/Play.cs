@@ -1,21 +1,21 @@
-// The host's part: builds the two levels that the scenes would hold and plays typed commands.
+// The host's part: builds the two levels in code and plays typed commands.
 using System;
 using System.Linq;
 using UnityEngine;
 
 public static class Play {
+	static GameObject shell;
+
 	public static void Start() {
 		Application.objects.Clear();
-		Application.quit = false;
 		Application.levels = new() { Arena, () => new GameObject("Fail").AddComponent<Fail>() };
-		new GameObject("Points") { tag = "Points" }.AddComponent<Points>();
-		Application.Run(0);
+		shell = Shell(20, 1, 1);
 		Application.LoadLevel(0);
 		Application.Run(0);
 	}
 
 	static void Arena() {
-		var shell = Shell(20, 1, 1);
+		new GameObject("Points") { tag = "Points" }.AddComponent<Points>();
 		var drop = new GameObject("TimeDrop", false);
 		drop.AddComponent<Collider>().isTrigger = true;
 		drop.AddComponent<TimeDrop>();

@@ -9,12 +9,14 @@ public class Player : MonoBehaviour {
 	public int speedPrice;
 	
 	private bool Paused;
+	private float baseDamage, baseSpeed;
 
 	public GameObject BasicShot;
 	public GameObject WeaponSpawner;
 
 	void Start () {
-		
+		baseDamage = BasicShot.GetComponent<Shot>().damageamount;
+		baseSpeed = BasicShot.GetComponent<Shot>().speed;
 	}
 	
 	// Update is called once per frame
@@ -29,6 +31,8 @@ public class Player : MonoBehaviour {
 
 		// Upgrades and damage can push seconds negative; any value under one ends the run.
 		if(seconds < 1){
+			BasicShot.GetComponent<Shot>().damageamount = baseDamage;
+			BasicShot.GetComponent<Shot>().speed = baseSpeed;
 			Application.LoadLevel(1);
 
 		}

@@ -6,7 +6,11 @@ public class Points : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		// Keeps the score object alive across Application.LoadLevel.
+		// Keeps the score object alive across Application.LoadLevel; a reloaded level's copy gives way to it.
+		if(GameObject.FindGameObjectsWithTag("Points").Length > 1){
+			Destroy(gameObject);
+			return;
+		}
 		DontDestroyOnLoad(gameObject);
 
 	}

@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine: what src/ calls and what a host needs to run it.
+// A plain stand-in for the Unity engine: what src/ and a host call.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,7 +25,6 @@ namespace UnityEngine {
 	public struct Quaternion(float x, float y, float z, float w) {
 		const float Rad = PI / 180;
 		public float x = x, y = y, z = z, w = w;
-		public static Quaternion identity => new(0, 0, 0, 1);
 		public static Quaternion AngleAxis(float rad, Vector3 axis) { var s = axis * Sin(rad / 2); return new(s.x, s.y, s.z, Cos(rad / 2)); }
 		public static Quaternion Euler(Vector3 e) => AngleAxis(e.y * Rad, new Vector3(0, 1, 0)) * AngleAxis(e.x * Rad, Vector3.right) * AngleAxis(e.z * Rad, Vector3.forward);
 		public static Quaternion Inverse(Quaternion q) => new(-q.x, -q.y, -q.z, q.w);
@@ -43,7 +42,7 @@ namespace UnityEngine {
 		public static Vector3 operator *(Quaternion q, Vector3 v) { var p = q * new Quaternion(v.x, v.y, v.z, 0) * Inverse(q); return new(p.x, p.y, p.z); }
 	}
 
-	public struct Rect { public Rect(float x, float y, float width, float height) { } }
+	public record struct Rect(float x, float y, float width, float height);
 	public struct RaycastHit { public Transform transform; }
 	public static class Time { public static float deltaTime => 0.02f; }
 	public static class Screen { public static int width => 800; }
@@ -93,7 +92,7 @@ namespace UnityEngine {
 	public class Transform : Component {
 		public Transform parent;
 		public Vector3 localPosition;
-		public Quaternion localRotation = Quaternion.identity;
+		public Quaternion localRotation = new(0, 0, 0, 1);
 		public Vector3 position {
 			get => parent == null ? localPosition : parent.position + parent.rotation * localPosition;
 			set => localPosition = parent == null ? value : Quaternion.Inverse(parent.rotation) * (value - parent.position);
@@ -124,7 +123,6 @@ namespace UnityEngine {
 	}
 
 	public static class Physics {
-		static HashSet<(Collider, Collider)> touching = new();
 		static List<Collider> Colliders() => Application.objects.SelectMany(g => g.components.OfType<Collider>()).ToList();
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) {
 			hit = new RaycastHit();
@@ -142,12 +140,10 @@ namespace UnityEngine {
 				var turn = r.angularVelocity * Time.deltaTime;
 				if (turn.magnitude > 0) r.transform.rotation = Quaternion.AngleAxis(turn.magnitude, turn * (1 / turn.magnitude)) * r.transform.rotation;
 			}
-			var now = new HashSet<(Collider, Collider)>();
 			var all = Colliders();
 			foreach (var a in all) foreach (var b in all)
-				if (a != b && (a.isTrigger || b.isTrigger) && (a.transform.position - b.transform.position).magnitude < a.radius + b.radius && now.Add((a, b)) && !touching.Contains((a, b)))
+				if (a != b && (a.isTrigger || b.isTrigger) && (a.transform.position - b.transform.position).magnitude < a.radius + b.radius)
 					a.gameObject.Send("OnTriggerEnter", b);
-			touching = now;
 		}
 	}
 
@@ -190,8 +186,7 @@ namespace UnityEngine {
 			now.ForEach(g => g.Send("OnGUI"));
 			GUI.click = null;
 			Input.down.Clear();
-			objects.RemoveAll(g => Destroyed(g.transform));
+			objects.RemoveAll(g => g.destroyed);
 		}
-		static bool Destroyed(Transform t) => t != null && (t.gameObject.destroyed || Destroyed(t.parent));
 	}
 }

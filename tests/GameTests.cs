@@ -107,12 +107,16 @@ public class GameTests {
 	[Fact]
 	public void ScoreScreenShowsTheKeptScoreRestartsAndExits() {
 		Kill();
+		Hold(0.1f, KeyCode.U);
+		Click("Damage");
 		Find<Player>().seconds = 0;
 		Application.Run(0.04f);
 		Assert.EndsWith("your score was:5", GUI.texts[0]);
 		Click("Exit");
 		Assert.True(Application.quit);
 		Click("Restart?");
-		Assert.Equal((0, "Time: 60 sec"), (Find<Points>().points, GUI.texts[0]));
+		Assert.Equal((0, "Time: 60 sec"), (All<Points>().Single().points, GUI.texts[0]));
+		Hold(0.02f, KeyCode.UpArrow);
+		Assert.Equal(1, Find<Shot>().damageamount);
 	}
 }
