@@ -53,15 +53,13 @@ public class Player : MonoBehaviour {
 			gameObject.rigidbody.isKinematic = true;
 			// Enemies spawned during a pause are made kinematic on the next frame, since the tag
 			// search runs every frame.
-			GameObject[] arr = GameObject.FindGameObjectsWithTag("Enemy"); 
-			foreach(GameObject enemy in arr){
+			foreach(GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy")){
 				enemy.rigidbody.isKinematic = true;
 			}
 		}
 		else if (Paused == false){
 			gameObject.rigidbody.isKinematic = false;
-			GameObject[] arr = GameObject.FindGameObjectsWithTag("Enemy"); 
-			foreach(GameObject enemy in arr){
+			foreach(GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy")){
 				enemy.rigidbody.isKinematic = false;
 			}
 		}
