@@ -18,7 +18,7 @@ public class WeaponSpawner : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Eases the mount back to zero rotation each frame, countering any roll it picks up.
-		Quaternion target = Quaternion.Euler(new Vector3(0.0f,0.0f,0));
+		Quaternion target = Quaternion.identity;
 		this.transform.rotation = Quaternion.Slerp(transform.rotation,target,Time.deltaTime * smooth);
 
 		Weaponcool -= Time.deltaTime;

@@ -25,6 +25,7 @@ namespace UnityEngine {
 	public struct Quaternion(float x, float y, float z, float w) {
 		const float Rad = PI / 180;
 		public float x = x, y = y, z = z, w = w;
+		public static Quaternion identity => new(0, 0, 0, 1);
 		public static Quaternion AngleAxis(float rad, Vector3 axis) { var s = axis * Sin(rad / 2); return new(s.x, s.y, s.z, Cos(rad / 2)); }
 		public static Quaternion Euler(Vector3 e) => AngleAxis(e.y * Rad, new Vector3(0, 1, 0)) * AngleAxis(e.x * Rad, Vector3.right) * AngleAxis(e.z * Rad, Vector3.forward);
 		public static Quaternion Inverse(Quaternion q) => new(-q.x, -q.y, -q.z, q.w);
@@ -92,7 +93,7 @@ namespace UnityEngine {
 	public class Transform : Component {
 		public Transform parent;
 		public Vector3 localPosition;
-		public Quaternion localRotation = new(0, 0, 0, 1);
+		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 position {
 			get => parent == null ? localPosition : parent.position + parent.rotation * localPosition;
 			set => localPosition = parent == null ? value : Quaternion.Inverse(parent.rotation) * (value - parent.position);
